@@ -384,7 +384,7 @@ namespace RaldaVo
             // startPlaybackButton then starts what was prepared here.
             targetMotor.PreparePlaybackMotion(this.motionIndex,
                 1, //number of repeat
-                SolreraMotor_USB.playbackOption.startFromCurrent //start Option
+                SolreraMotor_USB.PlaybackOption.startFromCurrent //start Option
                 );
         }
 
@@ -447,7 +447,7 @@ namespace RaldaVo
                 targetMotor.PlaybackInterval(tmode1);
                 targetMotor.StartPlaybackMotion(this.motionIndex,
                     1, //number of repeat
-                    SolreraMotor_USB.playbackOption.startFromCurrent //start Option
+                    SolreraMotor_USB.PlaybackOption.startFromCurrent //start Option
                     );
             }
             else
@@ -541,7 +541,7 @@ namespace RaldaVo
         {
             if (!TargetMotorExists()) return;
 
-            targetMotor.readDeviceName();
+            targetMotor.ReadDeviceName();
         }
 
         private void SaveAllRegisters_Click(object sender, EventArgs e)

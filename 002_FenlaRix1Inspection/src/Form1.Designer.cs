@@ -1553,6 +1553,7 @@ namespace FenlaRix_1_Inspection
 			this.EnterDFUButton.TabIndex = 43;
 			this.EnterDFUButton.Text = "EnterDFU";
 			this.EnterDFUButton.UseVisualStyleBackColor = true;
+			this.EnterDFUButton.Click += new System.EventHandler(this.EnterDFUButton_Click);
 			this.groupBox17.Controls.Add(this.button1);
 			this.groupBox17.Location = new System.Drawing.Point(475, 347);
 			this.groupBox17.Margin = new System.Windows.Forms.Padding(2);
