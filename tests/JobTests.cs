@@ -118,7 +118,6 @@ public class JobTests
         yield return Job(p, "phase diff auto adjust", "AutoPhasediffAdjustmentButton", Code.AutoPhasediff);
         yield return Job(p, "phase diff save", "SaveAllRegisters2Button", Code.SavePhasediff);
         yield return Job(p, "phase diff burn", "button3", Code.BurnPhasediff);
-        yield return Job(p, "ACC test", "ACCButton", Code.RunAtVelocity, -20f, Code.RunAtVelocity, -10f);
         yield return Job(p, "measurement interval", "MotorMeasIntvlNumericUpDown=4;MotorMeasIntvlButton", Register(0x22, 4u));
         yield return Job(p, "read register test", "ReadRegTestButton", Code.ReadRegister, (byte)0x1E);
     }

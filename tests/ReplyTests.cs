@@ -274,6 +274,31 @@ public class ReplyTests
     }
 
     [Fact]
+    public void RegisterValuesPrintAsFloatsOrWholeNumbers()
+    {
+        using (var bench = new Bench(Inspection))
+        {
+            Frame frame = Sent(bench, "ReadRegTestButton", Code.ReadRegister, (byte)0x1E);
+            bench.Reply(Code.RegisterReply, frame.Id, (byte)0x1E, 31.5f);
+            bench.Reply(Code.RegisterReply, frame.Id, (byte)0x27, unchecked((uint)-12));
+            bench.Until(() => bench.ConsoleText.Contains("Register 0x1E = 31.5") && bench.ConsoleText.Contains("Register 0x27 = -12"),
+                "the registers on the console");
+        }
+    }
+
+    [Fact]
+    public void AccTestAlternatesTheVelocityFiftyTimesThenFrees()
+    {
+        using (var bench = new Bench(Inspection))
+        {
+            bench.Do("ACCButton");
+            for (int i = 0; i < 50; i++)
+                bench.Sent(Code.RunAtVelocity, -20f, Code.RunAtVelocity, -10f);
+            bench.Sent(Code.Free);
+        }
+    }
+
+    [Fact]
     public void ReplySplitAcrossReadsAfterNoise()
     {
         using (var bench = new Bench(Inspection))
