@@ -275,6 +275,13 @@ public class SolreraMotor_USB
 
     internal static byte[] Float(float value) { return BitConverter.GetBytes(value); }
 
+    /// <summary>A register's value as its type: a float below 0x20 and from 0x80, else a whole number.</summary>
+    internal static object RegisterValue(byte register, uint bits)
+    {
+        bool isFloat = register < (byte)Register.TeachingInterval || register >= (byte)Register.PIDParam;
+        return isFloat ? (object)BitConverter.ToSingle(BitConverter.GetBytes(bits), 0) : (int)bits;
+    }
+
     internal static byte[] Join(params byte[][] parts)
     {
         var all = new List<byte>();
@@ -347,12 +354,13 @@ public class SolreraMotor_USB
         {
             while (serialPort.IsOpen)
             {
-                if (serialPort.BytesToRead == 0)
+                int available = serialPort.BytesToRead;
+                if (available == 0)
                 {
                     Thread.Sleep(2);
                     continue;
                 }
-                int count = serialPort.Read(buffer, 0, Math.Min(buffer.Length, serialPort.BytesToRead));
+                int count = serialPort.Read(buffer, 0, Math.Min(buffer.Length, available));
                 for (int i = 0; i < count; i++) received.Add(buffer[i]);
                 byte[] frame;
                 while ((frame = TakeFrame(received)) != null)
@@ -433,10 +441,7 @@ public class SolreraMotor_USB
                 ReadPIDTableEvent?.Invoke(this, id, frame[p], type, value);
                 break;
             case Code.RegisterReply:
-                byte register = frame[p];
-                bool isFloat = register < (byte)Register.TeachingInterval || register >= (byte)Register.PIDParam;
-                Debug.WriteLine("Register 0x{0:X2} = {1}", register,
-                    isFloat ? (object)BitConverter.ToSingle(frame, p + 1) : BitConverter.ToInt32(frame, p + 1));
+                Debug.WriteLine("Register 0x{0:X2} = {1}", frame[p], RegisterValue(frame[p], BitConverter.ToUInt32(frame, p + 1)));
                 break;
             default:
                 Debug.WriteLine("Unknown reply 0x{0:X2}", (byte)code);

@@ -415,16 +415,21 @@ class SimulatedMotor
 
     void WriteRegister(ushort id, Code code, byte register, uint value)
     {
-        bool isFloat = register < (byte)Register.TeachingInterval || register >= (byte)Register.PIDParam;
-        string values = string.Format("register 0x{0:X2} = {1}", register, isFloat ? (object)Float(value) : (int)value);
-        Log(code, id, values);
-        var type = (PIDParamType)(register - (byte)Register.PIDParam);
-        if (register >= (byte)Register.PIDParam && Enum.IsDefined(typeof(PIDParamType), type))
+        Log(code, id, string.Format("register 0x{0:X2} = {1}", register, SolreraMotor_USB.RegisterValue(register, value)));
+        PIDParamType type;
+        if (PIDRegister(register, out type))
             tables[SelectedTable][type] = Float(value);
         else if (Valid((Register)register, value))
             registers[(Register)register] = value;
         else
             Error(id, code, ErrorCode.outOfRange, value);
+    }
+
+    /// <summary>Whether the register is the selected PID table's entry of a PIDParamType, and which.</summary>
+    static bool PIDRegister(byte register, out PIDParamType type)
+    {
+        type = (PIDParamType)(register - (byte)Register.PIDParam);
+        return register >= (byte)Register.PIDParam && Enum.IsDefined(typeof(PIDParamType), type);
     }
 
     static bool Valid(Register register, uint value)
@@ -443,9 +448,9 @@ class SimulatedMotor
     void ReadRegister(ushort id, Code code, byte register)
     {
         Log(code, id, string.Format("register 0x{0:X2}", register));
-        var type = (PIDParamType)(register - (byte)Register.PIDParam);
+        PIDParamType type;
         uint value;
-        if (register >= (byte)Register.PIDParam && Enum.IsDefined(typeof(PIDParamType), type))
+        if (PIDRegister(register, out type))
             value = Bits(tables[SelectedTable][type]);
         else if (!registers.TryGetValue((Register)register, out value))
         {
