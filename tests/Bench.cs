@@ -33,7 +33,7 @@ sealed class Bench : IDisposable
     readonly int listeners = Debug.Listeners.Count;
     public readonly Form Form;
 
-    /// <param name="program">"RaldaVo" or "FenlaRix1Inspection"</param>
+    /// <param name="program">Programs.RaldaVo or Programs.Inspection</param>
     public Bench(string program, bool connect = true)
     {
         Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
@@ -44,7 +44,7 @@ sealed class Bench : IDisposable
         motor = new SerialPort(folder + "/motor", 115200);
         motor.Open();
         Console.SetOut(output);
-        Form = program == "RaldaVo" ? (Form)new RaldaVo.Form1() : new FenlaRix_1_Inspection.Form1();
+        Form = program == Programs.RaldaVo ? (Form)new RaldaVo.Form1() : new FenlaRix_1_Inspection.Form1();
         Form.Show();
         if (connect) Connect(HostPort);
     }
@@ -202,6 +202,13 @@ sealed class Bench : IDisposable
         socat.WaitForExit();
         Directory.Delete(folder, true);
     }
+}
+
+/// <summary>The two programs' names as the bench takes them, and the driver's unit factors.</summary>
+public class Programs
+{
+    public const string RaldaVo = "RaldaVo", Inspection = "FenlaRix1Inspection";
+    public const float Deg = SolreraMotor_USB.RadPerDegree, Rpm = SolreraMotor_USB.RadPerSecPerRpm;
 }
 
 /// <summary>One frame as the driver wrote it.</summary>

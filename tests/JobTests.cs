@@ -11,10 +11,8 @@ using LedState = SolreraMotor_USB.LedState;
 using PIDParamType = SolreraMotor_USB.PIDParamType;
 using PlaybackOption = SolreraMotor_USB.PlaybackOption;
 
-public class JobTests
+public class JobTests : Programs
 {
-    const string RaldaVo = "RaldaVo", Inspection = "FenlaRix1Inspection";
-    const float Deg = SolreraMotor_USB.RadPerDegree, Rpm = SolreraMotor_USB.RadPerSecPerRpm;
 
     static object[] Job(string program, string job, string steps, params object[] frames)
     {

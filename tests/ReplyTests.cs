@@ -12,10 +12,8 @@ using Code = SolreraMotor_USB.Code;
 using ErrorCode = SolreraMotor_USB.ErrorCode;
 using PIDParamType = SolreraMotor_USB.PIDParamType;
 
-public class ReplyTests
+public class ReplyTests : Programs
 {
-    const string RaldaVo = "RaldaVo", Inspection = "FenlaRix1Inspection";
-    const float Deg = SolreraMotor_USB.RadPerDegree, Rpm = SolreraMotor_USB.RadPerSecPerRpm;
     const string EnabledStatus = "Motor: isEnabled\r\nQueue: isResumed\r\nMotor Mesurement: isEnabled\r\nIMU Mesurement: isDisabled\r\nCheckSum isEnabled";
 
     static Frame Sent(Bench bench, string step, Code code, params object[] values)
