@@ -147,13 +147,14 @@ public class ReplyTests : Programs
     {
         using (var bench = new Bench(Inspection))
         {
-            bench.Get<TabControl>("tabControl1").SelectedTab = bench.Get<TabPage>("Measurement");
             Chart position = bench.Get<Chart>("chart1");
             for (int i = 0; i < 210; i++) Measurement(bench, 0, i * Deg, 0, 0);
             bench.Until(() => position.Series[0].Points.Count > 0 && position.Series[0].Points.Last().YValues[0] > 208.5, "210 measurements");
             Assert.Equal(201, position.Series[0].Points.Count);
             Assert.Equal(9.0, position.Series[0].Points[0].YValues[0], 3);
 
+            // Shown only now, so that it is first drawn with all 210 measurements in.
+            bench.Get<TabControl>("tabControl1").SelectedTab = bench.Get<TabPage>("Measurement");
             position.Refresh();
             Axis axis = position.ChartAreas[0].AxisY;
             Assert.Equal(209.0, axis.Maximum, 3);
