@@ -268,7 +268,7 @@ class SimulatedMotor
                     return;
                 }
                 values = string.Format("slot {0}, {1} times, option {2}", playSlot, playRepeat, playOption);
-                if (!StartPlayback(id, code, values)) return;
+                if (!Recorded(id, code, playSlot, values) || !StartPlayback(id, code, values)) return;
                 break;
             case Code.StopPlayback:
                 playing = false;
@@ -535,6 +535,13 @@ class SimulatedMotor
         velocity = 0;
         if (!playing || now < playDue) return;
         List<float> motion = slots[playSlot];
+        if (playIndex >= motion.Count)
+        {
+            playing = false;
+            Hold();
+            Console.WriteLine("   playback of slot {0} ended: the slot was emptied", playSlot);
+            return;
+        }
         double interval = registers[Register.PlaybackInterval];
         double next = motion[playIndex] + playOffset;
         velocity = (next - position) / (interval / 1000);
