@@ -537,9 +537,7 @@ class SimulatedMotor
         List<float> motion = slots[playSlot];
         if (playIndex >= motion.Count)
         {
-            playing = false;
-            Hold();
-            Console.WriteLine("   playback of slot {0} ended: the slot was emptied", playSlot);
+            EndPlayback(": the slot was emptied");
             return;
         }
         double interval = registers[Register.PlaybackInterval];
@@ -551,13 +549,17 @@ class SimulatedMotor
         playIndex = 0;
         playDone++;
         if (playRepeat != 0 && playDone >= playRepeat)
-        {
-            playing = false;
-            Hold();
-            Console.WriteLine("   playback of slot {0} ended after {1} times", playSlot, playDone);
-        }
+            EndPlayback(" after " + playDone + " times");
         else if (playOption == 1)
             playOffset = position - motion[0];
+    }
+
+    /// <summary>Ends the playback; the motor holds where it is.</summary>
+    void EndPlayback(string how)
+    {
+        playing = false;
+        Hold();
+        Console.WriteLine("   playback of slot {0} ended{1}", playSlot, how);
     }
 
     void SendStatus(ushort id)
