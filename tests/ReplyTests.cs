@@ -47,7 +47,12 @@ public class ReplyTests : Programs
             bench.Do("RunForwardButton");
             bench.Silent();
 
+            // With no port in the list, Connect does nothing.
+            bench.Get<ComboBox>("ComboBox1").Items.Clear();
             bench.Do("connectionButton");
+            Assert.Equal("Connect", connection.Text);
+
+            bench.Connect(bench.HostPort);
             Assert.Equal("Disconnect", connection.Text);
             Assert.Equal(1, Sent(bench, "RunReverseButton", Code.RunReverse).Id);
             Assert.Equal(2, Sent(bench, "StopButton", Code.Stop).Id);

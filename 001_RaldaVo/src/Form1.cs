@@ -57,6 +57,7 @@ namespace RaldaVo
             }
             else
             {
+                if (ComboBox1.SelectedItem == null) return;
                 String S1 = ComboBox1.SelectedItem.ToString();
 
                 try
