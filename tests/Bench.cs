@@ -69,7 +69,7 @@ sealed class Bench : IDisposable
 
     /// <summary>
     /// Runs one step, written as "button", "text box=text", "radio button=on",
-    /// "up-down=number", "list box=item" or "checked list box=item,item".
+    /// "up-down=number", "list box=item" or "checked list box=item,item" (each item ticked or unticked in turn, as a click does).
     /// </summary>
     public void Do(string step)
     {
@@ -84,8 +84,9 @@ sealed class Bench : IDisposable
         else if (control is CheckedListBox checkedList)
             foreach (int item in parts[1].Split(',').Select(int.Parse))
             {
-                checkedList.SetItemChecked(item, true);
+                checkedList.SetItemChecked(item, !checkedList.GetItemChecked(item));
                 checkedList.SelectedIndex = item;
+                Pump();
             }
         else if (control is ListBox list)
             list.SelectedItem = parts[1];

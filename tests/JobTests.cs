@@ -72,7 +72,8 @@ public class JobTests : Programs
             yield return Job(p, "position I", "PositionITextBox=0.2;positionIButton", Gain(PIDParamType.positionI, 0.2f));
             yield return Job(p, "position D", "PositionDTextBox=0.03;PositionDButton", Gain(PIDParamType.positionD, 0.03f));
             yield return Job(p, "save all registers", "button1", Code.SaveAllRegisters);
-            yield return Job(p, "interface mask", "checkedListInterfaceBox=1,3", Register(0x23, 0x08u).Concat(Register(0x23, 0x88u)).ToArray());
+            yield return Job(p, "interface mask", "checkedListInterfaceBox=1,3,3",
+                Register(0x23, 0x08u).Concat(Register(0x23, 0x88u)).Concat(Register(0x23, 0x08u)).ToArray());
         }
     }
 
@@ -99,7 +100,7 @@ public class JobTests : Programs
         yield return Job(p, "enter DFU", "EnterDFUButton", Code.EnterDFU);
         yield return Job(p, "preset position", "PresetPositionTextBox=45;PresetPositionButton", Code.PresetPosition, 45 * Deg);
         yield return Job(p, "UART baud rate", "UARTBaudRateUpDown=2;SetUARTBaudRateButton", Register(0x26, 2u));
-        yield return Job(p, "safety settings", "SafetySettingsListBox=0", Register(0x24, 1u));
+        yield return Job(p, "safety settings", "SafetySettingsListBox=0,0", Register(0x24, 1u).Concat(Register(0x24, 0u)).ToArray());
         yield return Job(p, "I2C address", "I2CAddressTextBox=32;SetI2CAddressButton", Register(0x25, 32u));
         foreach (string[] model in new[] {
             new[] { "SetKM1Button", "KM1" }, new[] { "SetM6829Button", "M6829" }, new[] { "SetM4625Button", "M4625" },

@@ -926,7 +926,7 @@ namespace RaldaVo
             this.checkedListInterfaceBox.Name = "checkedListInterfaceBox";
             this.checkedListInterfaceBox.Size = new System.Drawing.Size(270, 104);
             this.checkedListInterfaceBox.TabIndex = 4;
-            this.checkedListInterfaceBox.SelectedIndexChanged += new System.EventHandler(this.checkedListInterfaceBox_SelectedIndexChanged);
+            this.checkedListInterfaceBox.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.checkedListInterfaceBox_ItemCheck);
             // 
             // button1
             // 

@@ -586,5 +586,14 @@ namespace RaldaVo
             // set of interfaces rather than one toggled bit.
             targetMotor.Interface(mode);
         }
+
+        /// <summary>
+        /// Raised for every tick and untick, the selected item's too, but before the check
+        /// changes: the mask is built and sent once it has.
+        /// </summary>
+        private void checkedListInterfaceBox_ItemCheck(object sender, ItemCheckEventArgs e)
+        {
+            BeginInvoke(new EventHandler(checkedListInterfaceBox_SelectedIndexChanged), sender, e);
+        }
     }
 }

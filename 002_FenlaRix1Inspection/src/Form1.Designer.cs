@@ -1650,7 +1650,7 @@ namespace FenlaRix_1_Inspection
 			this.SafetySettingsListBox.Name = "SafetySettingsListBox";
 			this.SafetySettingsListBox.Size = new System.Drawing.Size(327, 72);
 			this.SafetySettingsListBox.TabIndex = 4;
-			this.SafetySettingsListBox.SelectedIndexChanged += new System.EventHandler(this.SafetySettingsListBox_SelectedIndexChanged);
+			this.SafetySettingsListBox.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.SafetySettingsListBox_ItemCheck);
 			this.groupBox11.Controls.Add(this.SetI2CAddressButton);
 			this.groupBox11.Controls.Add(this.I2CAddressTextBox);
 			this.groupBox11.Location = new System.Drawing.Point(50, 205);
@@ -1702,7 +1702,7 @@ namespace FenlaRix_1_Inspection
 			this.checkedListInterfaceBox.Name = "checkedListInterfaceBox";
 			this.checkedListInterfaceBox.Size = new System.Drawing.Size(335, 72);
 			this.checkedListInterfaceBox.TabIndex = 4;
-			this.checkedListInterfaceBox.SelectedIndexChanged += new System.EventHandler(this.checkedListInterfaceBox_SelectedIndexChanged);
+			this.checkedListInterfaceBox.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.checkedListInterfaceBox_ItemCheck);
 			this.Factory.Controls.Add(this.button3);
 			this.Factory.Controls.Add(this.AutoAdjPD_testButton);
 			this.Factory.Controls.Add(this.SetPhaseDiffButton);

@@ -770,6 +770,14 @@ namespace FenlaRix_1_Inspection
 			targetMotor.Interface(flag);
 		}
 
+		/// <summary>
+		/// Raised for every tick and untick, the selected item's too, but before the check
+		/// changes: the mask is built and sent once it has.
+		/// </summary>
+		private void checkedListInterfaceBox_ItemCheck(object sender, ItemCheckEventArgs e) {
+			BeginInvoke(new EventHandler(checkedListInterfaceBox_SelectedIndexChanged), sender, e);
+		}
+
         private void ReadMotorMeasurementButton_Click(object sender, EventArgs e)
         {
 			if (!TargetMotorExists())
@@ -982,6 +990,10 @@ namespace FenlaRix_1_Inspection
 			}
 
 			targetMotor.SafetySettings(flag);
+		}
+
+		private void SafetySettingsListBox_ItemCheck(object sender, ItemCheckEventArgs e) {
+			BeginInvoke(new EventHandler(SafetySettingsListBox_SelectedIndexChanged), sender, e);
 		}
 
         private void calibrationButton_Click(object sender, EventArgs e)
