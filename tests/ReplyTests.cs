@@ -5,6 +5,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Xunit;
@@ -224,6 +225,7 @@ public class ReplyTests : Programs
     {
         using (var bench = new Bench(Inspection))
         {
+            bench.Get<TabControl>("tabControl1").SelectedTab = bench.Get<TabPage>("PID");
             TextBox box = bench.Get<TextBox>("ReadPIDTableTextBox");
             box.Text = "earlier";
             bench.Do("tableIndexUpDown=2");
@@ -236,6 +238,12 @@ public class ReplyTests : Programs
             bench.Reply(Code.PIDTableReply, read.Id, (byte)2, PIDParamType.positionP, 10f);
             bench.Reply(Code.PIDTableReply, read.Id, (byte)2, PIDParamType.positionI, 1.5f);
             bench.Until(() => box.Text == "Table: 2, positionP, value = 10\r\nTable: 2, positionI, value = 1.5\r\n", "the table");
+
+            // A reply still waiting for the busy form when Read clears the box lands in the cleared box.
+            bench.Reply(Code.PIDTableReply, read.Id, (byte)2, PIDParamType.positionD, 0.5f);
+            Thread.Sleep(200);
+            Sent(bench, "ReadPIDTableButton", Code.ReadPIDTable, (byte)2);
+            bench.Until(() => box.Text == "Table: 2, positionD, value = 0.5\r\n", "the reply in the cleared box");
         }
     }
 

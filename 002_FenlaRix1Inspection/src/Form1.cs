@@ -66,10 +66,15 @@ namespace FenlaRix_1_Inspection
 		}
 
 		/// <summary>
-		/// Appends by reading the whole text and writing it back through PIDSetText. Each
-		/// ReadPIDTable reply adds one line.
+		/// Appends on the UI thread by reading the whole text and writing it back through
+		/// PIDSetText. Each ReadPIDTable reply adds one line.
 		/// </summary>
 		private void PIDAddText(string text) {
+			if (ReadPIDTableTextBox.InvokeRequired) {
+				StringArgReturningVoidDelegate d = new StringArgReturningVoidDelegate(PIDAddText);
+				this.Invoke(d, new object[] { text });
+				return;
+			}
 			string _text = ReadPIDTableTextBox.Text;
 			PIDSetText(_text + text);
 		}
