@@ -260,7 +260,23 @@ public class ReplyTests : Programs
             move = bench.Next();
             move.Is(Code.MoveByDistance, -360 * Deg);
             bench.Reply(Code.PosArrivalReply, move.Id, 0f);
-            bench.Sent(Code.MoveByDistance, 360 * Deg);
+            move = bench.Next();
+            move.Is(Code.MoveByDistance, 360 * Deg);
+            bench.Reply(Code.PosArrivalReply, move.Id, 360 * Deg);
+            bench.Sent(Code.MoveByDistance, -360 * Deg);
+
+            // Stop ends the test: a later move's arrival sends nothing.
+            Sent(bench, "StopButton", Code.Stop);
+            move = Sent(bench, "MoveToPositionButton", Code.MoveToPosition, 0f);
+            bench.Reply(Code.PosArrivalReply, move.Id, 0f);
+            bench.Silent();
+
+            // Started again, it swings back after its first turn.
+            bench.Do("PosArrivalTestButton");
+            bench.Sent(Code.Enable, Code.WriteRegister, (byte)0x1E, 300 * Rpm, Code.MoveByDistance, 360 * Deg);
+            bench.Reply(Code.PosArrivalReply, (ushort)0, 360 * Deg);
+            bench.Sent(Code.MoveByDistance, -360 * Deg);
+            Sent(bench, "StopButton", Code.Stop);
         }
     }
 

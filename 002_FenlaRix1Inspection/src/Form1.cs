@@ -261,6 +261,7 @@ namespace FenlaRix_1_Inspection
 				return;
 			targetMotor.Disable();
 			targetMotor.ReadStatus();
+			isPosArrivalTestEnabled = false;
 		}
 
         private void SpeedButton_Click(object sender, EventArgs e)
@@ -356,6 +357,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
             targetMotor.Stop();
+			isPosArrivalTestEnabled = false;
         }
 
         private void FreeButton_Click(object sender, EventArgs e)
@@ -364,6 +366,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			targetMotor.Free();
+			isPosArrivalTestEnabled = false;
         }
 
         private void rebootButton_Click(object sender, EventArgs e)
@@ -1473,8 +1476,10 @@ namespace FenlaRix_1_Inspection
 			if (!TargetMotorExists())
 				return;
 
-			// Set before the first move so the first arrival is already counted.
+			// Set before the first move so the first arrival is already counted; Stop, Free and
+			// Disable end the test.
 			isPosArrivalTestEnabled = true;
+			posArrivalCount = 0;
 			targetMotor.Enable();
 			// The speed is set before the move, so the arrival test runs at 300 rpm.
 			targetMotor.SpeedRpm(300);
