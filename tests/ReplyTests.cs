@@ -184,6 +184,13 @@ public class ReplyTests : Programs
         string file = Path.Combine(Path.GetTempPath(), "measurement-" + Guid.NewGuid().ToString("N"));
         using (var bench = new Bench(Inspection))
         {
+            // A file that cannot be made leaves saving off, and measurements go on.
+            bench.Do("SaveMotorMeasTextBox=" + Path.Combine(file, "missing folder"));
+            bench.Do("MotorMeasurementSaveButton");
+            Measurement(bench, 0, 45 * Deg, 0, 0);
+            TextBox box = bench.Get<TextBox>("MeasTextBox");
+            bench.Until(() => box.Text == "degree, rpm, torque = 45.000, 0.000, 0.000", "the measurement");
+
             bench.Do("SaveMotorMeasTextBox=" + file);
             bench.Do("MotorMeasurementSaveButton");
             Assert.Equal(new[] { "time, degree, rpm, torque" }, File.ReadAllLines(file + ".csv"));

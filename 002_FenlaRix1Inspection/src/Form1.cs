@@ -903,7 +903,7 @@ namespace FenlaRix_1_Inspection
         {
 			Console.WriteLine("MotorMeasurementSaveButton_Click.");
 			// Saving is switched on here; from now on every measurement row is appended through
-			// AppendMotorMeasData.
+			// AppendMotorMeasData, unless the file cannot be created below.
 			shouldSaveMotorMeasurement = true;
 			string fn = SaveMotorMeasTextBox.Text;
 			// An empty box falls back to "test".
@@ -931,6 +931,7 @@ namespace FenlaRix_1_Inspection
 				}
 			} catch (Exception ex) {
 				Console.WriteLine(ex.Message);
+				shouldSaveMotorMeasurement = false;
 			}
 		}
 
