@@ -813,11 +813,13 @@ namespace FenlaRix_1_Inspection
 		/// <summary>
 		/// Runs on the UI thread through BeginInvoke, so it returns at once and the chart work
 		/// happens later. degree, rpm and torque are read from the motor when the queued delegate
-		/// runs, not when the measurement event fired.
+		/// runs, not when the measurement event fired; after a Disconnect it draws nothing.
 		/// </summary>
 		private void DrawMeasurementGraph() {
 			this.BeginInvoke(new Action(() => 
 				{
+					if (!TargetMotorExists())
+						return;
 					float pos = targetMotor.degree;
 					float vel = targetMotor.rpm;
 					float trq = targetMotor.torque;
@@ -1504,6 +1506,7 @@ namespace FenlaRix_1_Inspection
         /// <summary>
         /// async void with Task.Delay keeps the UI responsive. 50 rounds of two 100 ms steps
         /// alternate the velocity between -20 and -10 for about 10 s, then Free releases the motor.
+        /// A Disconnect ends it.
         /// </summary>
         private async void ACCButton_Click(object sender, EventArgs e)
         {
@@ -1513,8 +1516,12 @@ namespace FenlaRix_1_Inspection
 			for (int i=0; i<50; i++) {
 				targetMotor.RunAtVelocity(-20.0f);
 				await Task.Delay(100);
+				if (!TargetMotorExists())
+					return;
 				targetMotor.RunAtVelocity(-10.0f);
 				await Task.Delay(100);
+				if (!TargetMotorExists())
+					return;
             }
 			targetMotor.Free();
 		}
