@@ -164,7 +164,7 @@ namespace RaldaVo
             float speed;
             // float.TryParse uses the current culture, so the decimal separator follows the
             // Windows settings; e.g. 12.5 becomes 12.5f and is sent as RPM.
-            bool isNumber1 = float.TryParse(this.SpeedTextBox.Text.ToString(), out speed);
+            bool isNumber1 = float.TryParse(this.SpeedTextBox.Text, out speed);
             if (isNumber1)
             {
                 targetMotor.SpeedRpm(speed);
@@ -196,7 +196,7 @@ namespace RaldaVo
             if (!TargetMotorExists()) return;
 
             float position;
-            bool isNumber1 = float.TryParse(this.PositionTextBox.Text.ToString(), out position);
+            bool isNumber1 = float.TryParse(this.PositionTextBox.Text, out position);
             if (isNumber1)
             {
                 targetMotor.MoveToPositionDegree(position);
@@ -213,7 +213,7 @@ namespace RaldaVo
 
             float distance;
 
-            bool isNumber2 = float.TryParse(this.DistanceTextBox.Text.ToString(), out distance);
+            bool isNumber2 = float.TryParse(this.DistanceTextBox.Text, out distance);
             if (isNumber2)
             {
                 // The entered value is sent as is, so a negative entry moves the other way.
@@ -232,7 +232,7 @@ namespace RaldaVo
 
             float distance;
 
-            bool isNumber1 = float.TryParse(this.DistanceTextBox.Text.ToString(), out distance);
+            bool isNumber1 = float.TryParse(this.DistanceTextBox.Text, out distance);
             if (isNumber1)
             {
                 // Reads the same text box as the (+) button but negates it: entering 30 sends -30,
@@ -366,7 +366,7 @@ namespace RaldaVo
 
             // uint.TryParse rejects negatives, decimals and empty text; any whole number from 0 up
             // to uint.MaxValue passes and is sent unchanged, e.g. 5000.
-            bool isNumber1 = uint.TryParse(this.TeachingIntervalTextBox.Text.ToString(), out tmode1);
+            bool isNumber1 = uint.TryParse(this.TeachingIntervalTextBox.Text, out tmode1);
             if (isNumber1)
             {
                 targetMotor.TeachingInterval(tmode1);
@@ -410,7 +410,7 @@ namespace RaldaVo
 
             uint tmode1;
 
-            bool isNumber1 = uint.TryParse(this.PlaybackIntervalTextBox.Text.ToString(), out tmode1);
+            bool isNumber1 = uint.TryParse(this.PlaybackIntervalTextBox.Text, out tmode1);
             if (isNumber1)
             {
                 targetMotor.PlaybackInterval(tmode1);
@@ -438,7 +438,7 @@ namespace RaldaVo
 
             uint tmode1;
 
-            bool isNumber1 = uint.TryParse(this.PlaybackIntervalTextBox.Text.ToString(), out tmode1);
+            bool isNumber1 = uint.TryParse(this.PlaybackIntervalTextBox.Text, out tmode1);
             if (isNumber1)
             {
                 // Enable, then the interval, then the start, in that order, so the interval is
@@ -476,7 +476,7 @@ namespace RaldaVo
             if (!TargetMotorExists()) return;
 
             float speedD;
-            bool isNumber1 = float.TryParse(this.SpeedDTextBox.Text.ToString(), out speedD);
+            bool isNumber1 = float.TryParse(this.SpeedDTextBox.Text, out speedD);
             if (isNumber1)
             {
                 // PID gains are parsed as float like the speed, and each button sends only its own
@@ -494,7 +494,7 @@ namespace RaldaVo
             if (!TargetMotorExists()) return;
 
             float positionP;
-            bool isNumber1 = float.TryParse(this.PositionPTextBox.Text.ToString(), out positionP);
+            bool isNumber1 = float.TryParse(this.PositionPTextBox.Text, out positionP);
             if (isNumber1)
             {
                 targetMotor.PositionPIDP(positionP);
@@ -510,7 +510,7 @@ namespace RaldaVo
             if (!TargetMotorExists()) return;
 
             float positionI;
-            bool isNumber1 = float.TryParse(this.PositionITextBox.Text.ToString(), out positionI);
+            bool isNumber1 = float.TryParse(this.PositionITextBox.Text, out positionI);
             if (isNumber1)
             {
                 targetMotor.PositionPIDI(positionI);
@@ -526,7 +526,7 @@ namespace RaldaVo
             if (!TargetMotorExists()) return;
 
             float positionD;
-            bool isNumber1 = float.TryParse(this.PositionDTextBox.Text.ToString(), out positionD);
+            bool isNumber1 = float.TryParse(this.PositionDTextBox.Text, out positionD);
             if (isNumber1)
             {
                 targetMotor.PositionPIDD(positionD);

@@ -102,7 +102,7 @@ namespace FenlaRix_1_Inspection
 		/// The command byte is shown as two hex digits; for example, 10 becomes "0A".
 		/// </summary>
 		public void ReceivedError(SolreraMotor_USB motor, ushort id, byte cmd, SolreraMotor_USB.ErrorCode code, uint info) {
-			ErrorSetText("ID: " + id.ToString() + "\r\nCommand: 0x" + ((int)cmd).ToString("X2") + "\r\nErrorCode: " + code.ToString() + "\r\nInfo: " + info.ToString());
+			ErrorSetText("ID: " + id.ToString() + "\r\nCommand: 0x" + cmd.ToString("X2") + "\r\nErrorCode: " + code.ToString() + "\r\nInfo: " + info.ToString());
 		}
 
 		/// <summary>
@@ -272,7 +272,7 @@ namespace FenlaRix_1_Inspection
 			float number;
             // float.TryParse uses the current culture, so the accepted decimal separator depends
             // on the system locale. The same holds for every float field on this form.
-            bool result = float.TryParse(SpeedTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(SpeedTextBox.Text, out number);
             if (result)
             {
                 targetMotor.SpeedRpm(number);
@@ -304,7 +304,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(PositionTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(PositionTextBox.Text, out number);
             if (result)
             {
                 targetMotor.MoveToPositionDegree(number);
@@ -321,7 +321,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(DistanceTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(DistanceTextBox.Text, out number);
             if (result)
             {
                 targetMotor.MoveByDistanceDegree(number);
@@ -338,7 +338,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(DistanceTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(DistanceTextBox.Text, out number);
             if (result)
             {
                 // Negates the entered distance, so a negative entry moves in the positive
@@ -485,7 +485,7 @@ namespace FenlaRix_1_Inspection
 
 			uint number;
             // uint.TryParse rejects negative numbers, and the value is sent without a range check.
-            bool result = uint.TryParse(TeachingIntervalTextBox.Text.ToString(), out number);
+            bool result = uint.TryParse(TeachingIntervalTextBox.Text, out number);
             if (result)
             {
                 targetMotor.TeachingInterval(number);
@@ -556,7 +556,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			uint number;
-            bool result = uint.TryParse(PlaybackIntervalTextBox.Text.ToString(), out number);
+            bool result = uint.TryParse(PlaybackIntervalTextBox.Text, out number);
             if (result)
             {
                 targetMotor.PlaybackInterval(number);
@@ -587,7 +587,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			uint number;
-            bool result = uint.TryParse(PlaybackIntervalTextBox.Text.ToString(), out number);
+            bool result = uint.TryParse(PlaybackIntervalTextBox.Text, out number);
 
             if (result)
             {
@@ -629,7 +629,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(SpeedPTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(SpeedPTextBox.Text, out number);
             if (result)
             {
                 targetMotor.SpeedPIDP(number);
@@ -646,7 +646,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(SpeedITextBox.Text.ToString(), out number);
+            bool result = float.TryParse(SpeedITextBox.Text, out number);
             if (result)
             {
                 targetMotor.SpeedPIDI(number);
@@ -663,7 +663,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(SpeedDTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(SpeedDTextBox.Text, out number);
             if (result)
             {
                 targetMotor.SpeedPIDD(number);
@@ -680,7 +680,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(PositionPTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(PositionPTextBox.Text, out number);
             if (result)
             {
                 targetMotor.PositionPIDP(number);
@@ -697,7 +697,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(PositionITextBox.Text.ToString(), out number);
+            bool result = float.TryParse(PositionITextBox.Text, out number);
             if (result)
             {
                 targetMotor.PositionPIDI(number);
@@ -714,7 +714,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(PositionDTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(PositionDTextBox.Text, out number);
             if (result)
             {
                 targetMotor.PositionPIDD(number);
@@ -944,7 +944,7 @@ namespace FenlaRix_1_Inspection
 
 			byte number;
             // byte.TryParse accepts only decimal digits in 0..255; hex text fails.
-            bool result = byte.TryParse(I2CAddressTextBox.Text.ToString(), out number);
+            bool result = byte.TryParse(I2CAddressTextBox.Text, out number);
             if (result)
             {
                 targetMotor.I2CAddress(number);
@@ -1062,7 +1062,7 @@ namespace FenlaRix_1_Inspection
 
 			short number;
             // short covers -32768..32767; values outside that range fail the parse.
-            bool result = short.TryParse(PhaseDiffTextBox.Text.ToString(), out number);
+            bool result = short.TryParse(PhaseDiffTextBox.Text, out number);
             if (result)
             {
                 targetMotor.SetPhasediff(number);
@@ -1079,7 +1079,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(LPFCurrentTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(LPFCurrentTextBox.Text, out number);
             if (result)
             {
                 targetMotor.LowPassFilter(SolreraMotor_USB.LowpassFilterType.current, number);
@@ -1096,7 +1096,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(LPFVelocityTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(LPFVelocityTextBox.Text, out number);
             if (result)
             {
                 targetMotor.LowPassFilter(SolreraMotor_USB.LowpassFilterType.velocity, number);
@@ -1113,7 +1113,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(LPFPositionTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(LPFPositionTextBox.Text, out number);
             if (result)
             {
                 targetMotor.LowPassFilter(SolreraMotor_USB.LowpassFilterType.position, number);
@@ -1138,7 +1138,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(PosIThresholdTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(PosIThresholdTextBox.Text, out number);
             if (result)
             {
                 targetMotor.PosControlThreshold(number);
@@ -1162,7 +1162,7 @@ namespace FenlaRix_1_Inspection
             // is 0 at start.
             string type = PIDParamsListBox.SelectedItem.ToString();
 			byte num;
-            bool result = byte.TryParse(PIDParamsListBox.Text.ToString(), out num);
+            bool result = byte.TryParse(PIDParamsListBox.Text, out num);
             if (result)
             {
 				paramType = num;
@@ -1175,7 +1175,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(PIDValueTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(PIDValueTextBox.Text, out number);
             if (result)
             {
                 targetMotor.SetPIDTableValue(tableIndex, (SolreraMotor_USB.PIDParamType)paramType, number);
@@ -1222,7 +1222,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(LimitCurrentTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(LimitCurrentTextBox.Text, out number);
             if (result)
             {
                 targetMotor.LimitCurrent(number);
@@ -1254,7 +1254,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			uint number;
-            bool result = uint.TryParse(RepeatingTextBox.Text.ToString(), out number);
+            bool result = uint.TryParse(RepeatingTextBox.Text, out number);
             if (result)
             {
                 repeating = number;
@@ -1317,7 +1317,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(AmpTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(AmpTextBox.Text, out number);
             // ampDeg is used only by WritePosTestButton_Click.
             if (result) {
                 ampDeg = number;
@@ -1332,7 +1332,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(PresetPositionTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(PresetPositionTextBox.Text, out number);
             if (result) {
                 targetMotor.PresetPositionDegree(number);
             } else {
@@ -1365,7 +1365,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(MaxTorqueTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(MaxTorqueTextBox.Text, out number);
             if (result) {
                 targetMotor.HoldTorque(number);
             } else {
@@ -1386,7 +1386,7 @@ namespace FenlaRix_1_Inspection
         private void PosMaxTextBox_TextChanged(object sender, EventArgs e)
         {
 			float number;
-			bool result = float.TryParse(PosMaxTextBox.Text.ToString(), out number);
+			bool result = float.TryParse(PosMaxTextBox.Text, out number);
 			double pos_min = chart1.ChartAreas[0].AxisY.Minimum;
 			// The new max is applied only if it is above the current min, so max never drops to or
 			// below min. TextChanged runs on every keystroke, so each parsable prefix is applied
@@ -1399,7 +1399,7 @@ namespace FenlaRix_1_Inspection
         private void PosMinTextBox_TextChanged(object sender, EventArgs e)
         {
 			float number;
-			bool result = float.TryParse(PosMinTextBox.Text.ToString(), out number);
+			bool result = float.TryParse(PosMinTextBox.Text, out number);
 			double pos_max = chart1.ChartAreas[0].AxisY.Maximum;
 			// Mirror of the max rule: the new min is applied only if it is below the current max.
 			if (result && pos_max > number) {
@@ -1410,7 +1410,7 @@ namespace FenlaRix_1_Inspection
         private void VelMaxTextBox_TextChanged(object sender, EventArgs e)
         {
 			float number;
-			bool result = float.TryParse(VelMaxTextBox.Text.ToString(), out number);
+			bool result = float.TryParse(VelMaxTextBox.Text, out number);
 			double vel_min = chart2.ChartAreas[0].AxisY.Minimum;
 			if (result && vel_min < number) {
 				chart2.ChartAreas[0].AxisY.Maximum = number;
@@ -1420,7 +1420,7 @@ namespace FenlaRix_1_Inspection
         private void VelMinTextBox_TextChanged(object sender, EventArgs e)
         {
 			float number;
-			bool result = float.TryParse(VelMinTextBox.Text.ToString(), out number);
+			bool result = float.TryParse(VelMinTextBox.Text, out number);
 			double vel_max = chart2.ChartAreas[0].AxisY.Maximum;
 			if (result && vel_max > number) {
 				chart2.ChartAreas[0].AxisY.Minimum = number;
@@ -1430,7 +1430,7 @@ namespace FenlaRix_1_Inspection
         private void TrqMaxTextBox_TextChanged(object sender, EventArgs e)
         {
 			float number;
-			bool result = float.TryParse(TrqMaxTextBox.Text.ToString(), out number);
+			bool result = float.TryParse(TrqMaxTextBox.Text, out number);
 			double trq_min = chart3.ChartAreas[0].AxisY.Minimum;
 			if (result && trq_min < number) {
 				chart3.ChartAreas[0].AxisY.Maximum = number;
@@ -1440,7 +1440,7 @@ namespace FenlaRix_1_Inspection
         private void TrqMinTextBox_TextChanged(object sender, EventArgs e)
         {
 			float number;
-			bool result = float.TryParse(TrqMinTextBox.Text.ToString(), out number);
+			bool result = float.TryParse(TrqMinTextBox.Text, out number);
 			double trq_max = chart3.ChartAreas[0].AxisY.Maximum;
 			if (result && trq_max > number) {
 				chart3.ChartAreas[0].AxisY.Minimum = number;
@@ -1458,7 +1458,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			float number;
-            bool result = float.TryParse(MaxTorqueTextBox.Text.ToString(), out number);
+            bool result = float.TryParse(MaxTorqueTextBox.Text, out number);
             if (result) {
                 targetMotor.MaxTorque(number);
             } else {
