@@ -75,8 +75,7 @@ namespace FenlaRix_1_Inspection
 				this.Invoke(d, new object[] { text });
 				return;
 			}
-			string _text = ReadPIDTableTextBox.Text;
-			PIDSetText(_text + text);
+			PIDSetText(ReadPIDTableTextBox.Text + text);
 		}
 
 		private void PIDSetText(string text) {
@@ -155,9 +154,7 @@ namespace FenlaRix_1_Inspection
 			// Degree and rpm come from the motor's fields and torque from the argument. The three
 			// values use three decimals, in the same order as the CSV header.
 			string m = motor.degree.ToString("F3") + ", " + motor.rpm.ToString("F3") + ", " + torque.ToString("F3");
-			string str = "degree, rpm, torque = " + m;
-
-			MeasurementSetText(str);
+			MeasurementSetText("degree, rpm, torque = " + m);
 			AppendMotorMeasData(m);
 		}
 
@@ -1160,7 +1157,6 @@ namespace FenlaRix_1_Inspection
             // Items are numeric strings. The selected text is parsed as a byte and later cast to
             // PIDParamType. Text that does not parse leaves paramType at its previous value, which
             // is 0 at start.
-            string type = PIDParamsListBox.SelectedItem.ToString();
 			byte num;
             bool result = byte.TryParse(PIDParamsListBox.Text, out num);
             if (result)
@@ -1346,8 +1342,7 @@ namespace FenlaRix_1_Inspection
 				return;
 
 			// The up-down value of 0..5 is sent as is.
-			byte number = (byte)UARTBaudRateUpDown.Value;
-			targetMotor.UARTBaudRate(number);
+			targetMotor.UARTBaudRate((byte)UARTBaudRateUpDown.Value);
 
 		}
 
