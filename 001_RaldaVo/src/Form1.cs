@@ -58,14 +58,14 @@ namespace RaldaVo
             else
             {
                 if (ComboBox1.SelectedItem == null) return;
-                String S1 = ComboBox1.SelectedItem.ToString();
+                String portName = ComboBox1.SelectedItem.ToString();
 
                 try
                 {
                     // The field is assigned before Open, so if Open throws, targetMotor stays set
                     // with its port closed and the button keeps its old text; the next click then
                     // takes this connect branch again.
-                    targetMotor = new SolreraMotor_USB(S1);
+                    targetMotor = new SolreraMotor_USB(portName);
                     targetMotor.Open();
                     connectionButton.Text = "Disconnect";
 
@@ -164,8 +164,8 @@ namespace RaldaVo
             float speed;
             // float.TryParse uses the current culture, so the decimal separator follows the
             // Windows settings; e.g. 12.5 becomes 12.5f and is sent as RPM.
-            bool isNumber1 = float.TryParse(this.SpeedTextBox.Text, out speed);
-            if (isNumber1)
+            bool isNumber = float.TryParse(this.SpeedTextBox.Text, out speed);
+            if (isNumber)
             {
                 targetMotor.SpeedRpm(speed);
             }
@@ -196,8 +196,8 @@ namespace RaldaVo
             if (!TargetMotorExists()) return;
 
             float position;
-            bool isNumber1 = float.TryParse(this.PositionTextBox.Text, out position);
-            if (isNumber1)
+            bool isNumber = float.TryParse(this.PositionTextBox.Text, out position);
+            if (isNumber)
             {
                 targetMotor.MoveToPositionDegree(position);
             }
@@ -213,8 +213,8 @@ namespace RaldaVo
 
             float distance;
 
-            bool isNumber2 = float.TryParse(this.DistanceTextBox.Text, out distance);
-            if (isNumber2)
+            bool isNumber = float.TryParse(this.DistanceTextBox.Text, out distance);
+            if (isNumber)
             {
                 // The entered value is sent as is, so a negative entry moves the other way.
                 targetMotor.MoveByDistanceDegree(distance);
@@ -232,8 +232,8 @@ namespace RaldaVo
 
             float distance;
 
-            bool isNumber1 = float.TryParse(this.DistanceTextBox.Text, out distance);
-            if (isNumber1)
+            bool isNumber = float.TryParse(this.DistanceTextBox.Text, out distance);
+            if (isNumber)
             {
                 // Reads the same text box as the (+) button but negates it: entering 30 sends -30,
                 // and entering -30 sends 30.
@@ -362,14 +362,14 @@ namespace RaldaVo
 
             if (!TargetMotorExists()) return;
 
-            uint tmode1;
+            uint interval;
 
             // uint.TryParse rejects negatives, decimals and empty text; any whole number from 0 up
             // to uint.MaxValue passes and is sent unchanged, e.g. 5000.
-            bool isNumber1 = uint.TryParse(this.TeachingIntervalTextBox.Text, out tmode1);
-            if (isNumber1)
+            bool isNumber = uint.TryParse(this.TeachingIntervalTextBox.Text, out interval);
+            if (isNumber)
             {
-                targetMotor.TeachingInterval(tmode1);
+                targetMotor.TeachingInterval(interval);
             }
             else
             {
@@ -408,12 +408,12 @@ namespace RaldaVo
         {
             if (!TargetMotorExists()) return;
 
-            uint tmode1;
+            uint interval;
 
-            bool isNumber1 = uint.TryParse(this.PlaybackIntervalTextBox.Text, out tmode1);
-            if (isNumber1)
+            bool isNumber = uint.TryParse(this.PlaybackIntervalTextBox.Text, out interval);
+            if (isNumber)
             {
-                targetMotor.PlaybackInterval(tmode1);
+                targetMotor.PlaybackInterval(interval);
             }
             else
             {
@@ -436,16 +436,16 @@ namespace RaldaVo
         {
             if (!TargetMotorExists()) return;
 
-            uint tmode1;
+            uint interval;
 
-            bool isNumber1 = uint.TryParse(this.PlaybackIntervalTextBox.Text, out tmode1);
-            if (isNumber1)
+            bool isNumber = uint.TryParse(this.PlaybackIntervalTextBox.Text, out interval);
+            if (isNumber)
             {
                 // Enable, then the interval, then the start, in that order, so the interval is
                 // already applied when the single run from the current position begins; nothing at
                 // all is sent when the text fails to parse.
                 targetMotor.Enable();
-                targetMotor.PlaybackInterval(tmode1);
+                targetMotor.PlaybackInterval(interval);
                 targetMotor.StartPlaybackMotion(this.motionIndex,
                     1, //number of repeat
                     SolreraMotor_USB.PlaybackOption.startFromCurrent //start Option
@@ -476,8 +476,8 @@ namespace RaldaVo
             if (!TargetMotorExists()) return;
 
             float speedD;
-            bool isNumber1 = float.TryParse(this.SpeedDTextBox.Text, out speedD);
-            if (isNumber1)
+            bool isNumber = float.TryParse(this.SpeedDTextBox.Text, out speedD);
+            if (isNumber)
             {
                 // PID gains are parsed as float like the speed, and each button sends only its own
                 // single gain.
@@ -494,8 +494,8 @@ namespace RaldaVo
             if (!TargetMotorExists()) return;
 
             float positionP;
-            bool isNumber1 = float.TryParse(this.PositionPTextBox.Text, out positionP);
-            if (isNumber1)
+            bool isNumber = float.TryParse(this.PositionPTextBox.Text, out positionP);
+            if (isNumber)
             {
                 targetMotor.PositionPIDP(positionP);
             }
@@ -510,8 +510,8 @@ namespace RaldaVo
             if (!TargetMotorExists()) return;
 
             float positionI;
-            bool isNumber1 = float.TryParse(this.PositionITextBox.Text, out positionI);
-            if (isNumber1)
+            bool isNumber = float.TryParse(this.PositionITextBox.Text, out positionI);
+            if (isNumber)
             {
                 targetMotor.PositionPIDI(positionI);
             }
@@ -526,8 +526,8 @@ namespace RaldaVo
             if (!TargetMotorExists()) return;
 
             float positionD;
-            bool isNumber1 = float.TryParse(this.PositionDTextBox.Text, out positionD);
-            if (isNumber1)
+            bool isNumber = float.TryParse(this.PositionDTextBox.Text, out positionD);
+            if (isNumber)
             {
                 targetMotor.PositionPIDD(positionD);
             }

@@ -497,18 +497,18 @@ namespace FenlaRix_1_Inspection
 			if (!TargetMotorExists())
 				return;
 
-			// cycle is in Hz, so f is the period in seconds and div is the number of 10 ms steps
-			// in one period. With cycle 1.0, f is 1 s and div is 100.
-			float cycle = 1.0f; // Hz
-			float f = 1.0f / cycle;
+			// frequency is in Hz, so period is in seconds and div is the number of 10 ms steps
+			// in one period. With frequency 1.0, period is 1 s and div is 100.
+			float frequency = 1.0f; // Hz
+			float period = 1.0f / frequency;
 			// ampDeg is converted to radians; the default of 30 degrees gives about 0.5236.
-			float _amp = (float)(ampDeg * Math.PI / 180.0f);
+			float ampRad = (float)(ampDeg * Math.PI / 180.0f);
 
-			int div = (int)(f * 1000.0f / 10.0f); // (f * ms) / 10
-			// Sends one full cosine period starting at +_amp: i = 25 gives 0 and i = 50 gives
-			// -_amp. The Sleep blocks the UI thread for the whole run, about div × 10 ms.
+			int div = (int)(period * 1000.0f / 10.0f); // (period * ms) / 10
+			// Sends one full cosine period starting at +ampRad: i = 25 gives 0 and i = 50 gives
+			// -ampRad. The Sleep blocks the UI thread for the whole run, about div × 10 ms.
 			for (int i = 0; i < div; i++) {
-				float s = (float)(_amp * Math.Cos(2.0 * Math.PI * i / div));
+				float s = (float)(ampRad * Math.Cos(2.0 * Math.PI * i / div));
 				targetMotor.WriteMotionPosition(s);
 				System.Threading.Thread.Sleep(10);
 			}
