@@ -2,7 +2,7 @@
  * The test bench: one program's Form1, shown and connected through its own port list and
  * Connect button to one end of a socat pty pair. The test plays the motor on the other end: it
  * reads the frames the driver writes and sends replies back. Controls are driven by raising
- * the events the Designer wires (Click, CheckedChanged, ValueChanged, SelectedIndexChanged).
+ * the events the Designer wires (Click, CheckedChanged, ValueChanged, SelectedIndexChanged, ItemCheck).
  */
 using System;
 using System.Collections.Generic;
